@@ -28,8 +28,8 @@ namespace RecombineRows
             ShowUsageErrorAndExit("The following line does not contain at least two pieces of tab-delimited text:\r\n\r\n" + originalLine);
           }
           string originalString = originalStrings[0];
-          for (int sIndex = 1; sIndex < stringCount; sIndex++) {
-            results.AppendLine(originalString + '\t' + originalStrings[sIndex]);
+          for (int stringIndex = 1; stringIndex < stringCount; stringIndex++) {
+            results.AppendLine(originalString + '\t' + originalStrings[stringIndex]);
           }
         }
 
